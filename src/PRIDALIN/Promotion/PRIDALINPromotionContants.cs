@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace PRIDALIN.Promotion {
+	public class PRIDALINPromotionContants {
+
+		private static string _bundleID = null;
+		/// <summary>
+		/// Loaded once from the Bundle text resource and cached. A missing resource is not cached,
+		/// so later reads retry.
+		/// </summary>
+		public static string bundleID {
+			get {
+				if (_bundleID == null) {
+					string _s = "Bundle";
+
+					TextAsset _txt = (TextAsset)Resources.Load<TextAsset>(_s);
+					if(_txt == null){
+						return "lol";
+					}
+					_bundleID = _txt.text;
+					Debug.Log(_bundleID);
+					Resources.UnloadAsset(_txt);
+				}
+
+				return _bundleID;
+			}
+		}
+
+		public static string SharingLink {
+			get {
+				string b = bundleID;
+				return "market://details?id=" + b;
+			}
+		}
+	}
+}
