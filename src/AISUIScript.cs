@@ -41,6 +41,7 @@ public class AISUIScript : MonoBehaviour {
 		// Must be paired with the unsubscribe in OnDisable, or a disabled menu keeps receiving
 		// language changes.
 		PRIDALINLocalizationController.Instance.languageChanged += TitleFun;
+		PRIDALINInAppManager.productPurchased += PurchaseSuccess;
 		TitleFun();
 		
 		// Hidden first, then shown only once the promotion reports the button can be shown, either
@@ -145,10 +146,14 @@ public class AISUIScript : MonoBehaviour {
 	
 	public void RemoveAdsPress()
 	{
+		AISHUD.Instance.ShowProcessingHud("Processing");
+		PRIDALINInAppManager.Instance.PurchaseProduct("com.eltetix.kidshighwaycarracing.ads");
 	}
 	
 	public void RestoreButtonPress()
 	{
+		AISHUD.Instance.ShowProcessingHud("Processing");
+		PRIDALINInAppManager.Instance.RestoreProduct("com.eltetix.kidshighwaycarracing.ads");
 	}   
 	
 	
@@ -160,5 +165,6 @@ public class AISUIScript : MonoBehaviour {
 		}
 		
 		PRIDALINLocalizationController.Instance.languageChanged -= TitleFun;
+		PRIDALINInAppManager.productPurchased -= PurchaseSuccess;
 	}
 }

@@ -334,6 +334,7 @@ public class CarMove : MonoBehaviour {
 			currRocketIndicator.SetActive (true);
 			currRocketIndicator.transform.position = new Vector3 (car.position.x, -18, car.position.z + 27);
 			CreateListScript.RocketIndList.RemoveAt (0);
+			StartCoroutine (RocketLaunch (currRocketIndicator, z));
 		} else {
 
 			for (i = 0; i < 5; i++) {
@@ -372,12 +373,29 @@ public class CarMove : MonoBehaviour {
 				currRocketIndicator.SetActive (true);
 				currRocketIndicator.transform.position = new Vector3 (CreateListScript.rndArr [k], -18, car.position.z + 27);
 				CreateListScript.RocketIndList.RemoveAt (0);
+				StartCoroutine (RocketLaunch (currRocketIndicator, z));
 
 				k++;
 
 				yield return new WaitForSeconds(rndTime);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The marked lane gets a pooled rocket z ahead of the car at once; the marker stays up for one
+	/// second, then goes back to its pool.
+	/// </summary>
+	IEnumerator RocketLaunch (GameObject indicator, int z)
+	{
+		currRocket = CreateListScript.RocketList [0];
+		currRocket.transform.position = new Vector3 (indicator.transform.position.x, currRocket.transform.position.y, car.position.z + z);
+		currRocket.SetActive (true);
+		CreateListScript.UseRocketList.Add (currRocket);
+		CreateListScript.RocketList.RemoveAt (0);
+		yield return new WaitForSeconds (1);
+		indicator.SetActive (false);
+		CreateListScript.RocketIndList.Add (indicator);
 	}
 
 	void TankStart()

@@ -67,18 +67,16 @@ public class ParticleManager : MonoBehaviour {
 
 	public void Rocket_ObstacleFireParticle(Vector3 rckt_Obs)
 	{
-		// Removed from the pool until the coroutine returns it after one second. A second call
-		// within that second overwrites the field, so only the latest effect is stopped and put
-		// back.
+		// Removed from the pool until the coroutine returns it after one second.
 		Rckt_ObsFire = CreateList.Instance.ObstacleFireParticleList[0];
 		Rckt_ObsFire.gameObject.SetActive (true);
 		Rckt_ObsFire.transform.position = rckt_Obs;
 		CreateList.Instance.ObstacleFireParticleList.Remove (Rckt_ObsFire);
 		Rckt_ObsFire.Play ();
-		StartCoroutine ("RocketFireStoreinList");
+		StartCoroutine (RocketFireStoreinList (Rckt_ObsFire));
 	}
 
-	IEnumerator RocketFireStoreinList()
+	IEnumerator RocketFireStoreinList(ParticleSystem Rckt_ObsFire)
 	{
 		yield return new WaitForSeconds (1);
 		Rckt_ObsFire.Stop ();

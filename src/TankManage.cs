@@ -69,7 +69,7 @@ public class TankManage : MonoBehaviour {
 
 		StartCoroutine("active");
 		// Fires every 2 s, starting 2.5 s after the tank comes on screen. Each call takes a pooled
-		// bullet and does not return it.
+		// bullet, which its TankBulletManager returns.
 		InvokeRepeating ("FireTank", 2.5f, 2);
 	}
 	

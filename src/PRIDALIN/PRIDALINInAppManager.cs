@@ -26,7 +26,7 @@ namespace PRIDALIN
 			get
 			{
 				// The object is not kept across scene loads. After a load, the next access makes a
-				// new, empty manager.
+				// new manager, which loads the product list again in Awake.
 				if(_Instance == null)
 				{
 					GameObject instObj = new GameObject("PRIDALINInAppManager");
@@ -35,6 +35,17 @@ namespace PRIDALIN
 
 				return _Instance;
 			}
+		}
+
+		public delegate void ProductPurchased(string ID);
+		/// <summary>
+		/// Told the ID of each product the store reports paid (AISUIScript adds PurchaseSuccess while enabled).
+		/// </summary>
+		public static ProductPurchased productPurchased;
+
+		void Awake()
+		{
+			LoadData(Resources.Load<TextAsset>(PATH).text, ref _PRIDALINProducts);
 		}
 
 		/// <summary>
@@ -84,6 +95,34 @@ namespace PRIDALIN
 		/// </summary>
 		public void PurchaseProduct(string ID, int quantity=1)
 		{
+			PRIDALINStore.Purchase(ID, delegate(bool paid) { StoreAnswered(ID, paid); });
+		}
+		
+		/// <summary>
+		/// Asks the store whether the product with the given ID was bought before.
+		/// </summary>
+		public void RestoreProduct(string ID)
+		{
+			PRIDALINStore.Restore(ID, delegate(bool paid) { StoreAnswered(ID, paid); });
+		}
+		
+		/// <summary>
+		/// Ends the processing HUD with the store's answer. A paid non-consumable is saved as bought.
+		/// </summary>
+		void StoreAnswered(string ID, bool paid)
+		{
+			if(paid)
+			{
+				if(!isConsumable(ID))
+					SaveInAppToPlayerPref(ID, true);
+				if(productPurchased != null)
+					productPurchased(ID);
+				AISHUD.Instance.HideProcessingWithSuccess("Success");
+			}
+			else
+			{
+				AISHUD.Instance.HideProcessingWithError("Failed");
+			}
 		}
 		
 		/// <summary>

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// A pooled tank bullet: it flies at the player's car and goes back to tBulletFire.TankBulletList
+/// when it hits the car or leaves view. PlayerHealthManager takes the damage through the tag TankBullet.
+/// </summary>
+public class TankBulletManager : MonoBehaviour {
+
+	public CreateList tBulletFire;
+
+	void Update () 
+	{
+		// 40 units a second straight at the car.
+		if (!UIScript._isPause)
+		{
+			transform.position = Vector3.MoveTowards(transform.position, CarMove.CarMoveInstance.car.position, Time.deltaTime * 40);
+		}
+	}
+
+	void OnTriggerEnter(Collider cldr)
+	{
+		if (cldr.gameObject.CompareTag ("playerCar"))
+		{
+			TankBulletStoreInList();
+		}
+	}
+
+	void OnBecameInvisible()
+	{
+		TankBulletStoreInList();
+	}
+
+	void TankBulletStoreInList()
+	{
+		// The Contains check keeps a bullet from being returned twice.
+		Rigidbody rb = GetComponent<Rigidbody>();
+		if (!tBulletFire.TankBulletList.Contains(rb))
+		{
+			tBulletFire.TankBulletList.Add(rb);
+			gameObject.SetActive(false);
+		}
+	}
+}
