@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) => store.ints.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) { store.ints[key] = value; Save(); }
 		public static bool HasKey(string key) => store.ints.ContainsKey(key);
-		public static void Save()
+		static void Save()
 		{
 			if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
 		}
@@ -34,7 +34,7 @@ namespace UnityEngine
 
 	public sealed class TextAsset : Object
 	{
-		public TextAsset(string text) { this.text = text; }
+		internal TextAsset(string text) { this.text = text; }
 		public string text { get; }
 	}
 

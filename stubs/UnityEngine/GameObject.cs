@@ -27,14 +27,13 @@ namespace UnityEngine
 		public void SetActive(bool value) => Engine.SetActive(this, value);
 		public bool CompareTag(string t) => tag == t;
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public T AddComponent<T>() where T : Component => (T)Engine.AddComponent(this, typeof(T));
-		public Component AddComponent(Type type) => Engine.AddComponent(this, type);
 
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -60,7 +59,6 @@ namespace UnityEngine
 		public Transform transform => go._transform;
 		public string tag { get => go.tag; set => go.tag = value; }
 		public bool CompareTag(string t) => go.tag == t;
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, options);
 	}
@@ -86,9 +84,7 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
@@ -101,36 +97,36 @@ namespace UnityEngine
 			set => lr = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 lossyScale => _parent == null ? ls : Vector3.Scale(_parent.lossyScale, ls);
+		internal Vector3 lossyScale => _parent == null ? ls : Vector3.Scale(_parent.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
 
-		public Transform parent { get => _parent; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
-		public void SetParent(Transform p, bool worldPositionStays)
+		// Setting the parent keeps the world position.
+		public Transform parent
 		{
-			if (p == _parent) return;
-			Vector3 wp = position, ws = lossyScale;
-			Quaternion wr = rotation;
-			bool wasActive = go.activeInHierarchy;
-			_parent?.children.Remove(this);
-			_parent = p;
-			p?.children.Add(this);
-			if (worldPositionStays)
+			get => _parent;
+			set
 			{
+				if (ReferenceEquals(value, _parent)) return;
+				Vector3 wp = position, ws = lossyScale;
+				Quaternion wr = rotation;
+				bool wasActive = go.activeInHierarchy;
+				_parent?.children.Remove(this);
+				_parent = value;
+				value?.children.Add(this);
 				position = wp;
 				rotation = wr;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				ls = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+				if (wasActive != go.activeInHierarchy) Engine.ActiveChanged(go);
 			}
-			if (wasActive != go.activeInHierarchy) Engine.ActiveChanged(go);
 		}
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 w = lp + lr * Vector3.Scale(ls, p);
 			return _parent == null ? w : _parent.TransformPoint(w);
 		}
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (_parent != null) p = _parent.InverseTransformPoint(p);
 			Vector3 v = Quaternion.Inverse(lr) * (p - lp);

@@ -14,7 +14,7 @@ namespace UnityEngine
 	{
 		// What the host set for the next frame, and what this frame sees.
 		internal static Touch? nextTouch;
-		internal static bool nextDown, nextUp, mouseDown, mouseUp, mouseHeld;
+		internal static bool nextDown, nextUp, mouseDown, mouseUp;
 		internal static KeyCode nextKeyUp, keyUp;
 		static Touch? touch;
 
@@ -23,15 +23,12 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) => touch.Value;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-		public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || mouseDown);
 		public static bool GetKeyUp(KeyCode key) => key != KeyCode.None && key == keyUp;
 
 		internal static void BeginFrame()
 		{
 			touch = nextTouch; mouseDown = nextDown; mouseUp = nextUp; keyUp = nextKeyUp;
 			nextTouch = null; nextDown = nextUp = false; nextKeyUp = KeyCode.None;
-			if (mouseDown) mouseHeld = true;
-			if (mouseUp) mouseHeld = false;
 		}
 
 		internal static void EndFrame()
@@ -42,7 +39,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			EndFrame();
-			nextTouch = null; nextDown = nextUp = mouseHeld = false; nextKeyUp = KeyCode.None;
+			nextTouch = null; nextDown = nextUp = false; nextKeyUp = KeyCode.None;
 			mousePosition = Vector3.zero;
 		}
 	}

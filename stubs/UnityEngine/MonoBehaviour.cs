@@ -25,10 +25,6 @@ namespace UnityEngine
 		{
 			foreach (var c in Engine.coroutines) if (c.owner == (object)this && c.name == methodName) c.done = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (var c in Engine.coroutines) if (c.owner == (object)this) c.done = true;
-		}
 
 		public static void print(object message) => Debug.Log(message);
 	}

@@ -22,8 +22,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public override bool Equals(object o) => ReferenceEquals(this, o);
-		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		public static void Destroy(Object obj) => Engine.Destroy(obj);
@@ -35,14 +33,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, null);
 
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (var c in Engine.FindAll(type)) return c;
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			var list = new List<T>();

@@ -22,7 +22,6 @@ namespace UnityEngine
 			}
 			set { _material = value; instanced = false; }
 		}
-		public bool isVisible => visible;
 
 		// A unit cube through the transform; a TextMesh's box grows with its longest line and its line count.
 		public Bounds bounds
@@ -69,7 +68,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; _name = shader?.name ?? ""; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; _name = source._name; }
+		internal Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; _name = source._name; }
 	}
 
 	public class Texture : Object
@@ -78,7 +77,7 @@ namespace UnityEngine
 		public int height { get; protected set; }
 	}
 
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { ARGB32 = 5 }
 
 	public sealed class Texture2D : Texture
 	{
