@@ -496,8 +496,8 @@ public static class Scenes
 		cl.enemyTruck = EnemyCarPrefab("enemyTruck", "enemyCar1", bars[0]);
 		cl.roadMap = Pre(Q("RoadMap", null, 1.2f, -22.5f, 0, 16, 0.1f, 194.95f));
 		cl.coin = Pre(Pickup("Coin", "Coin"));
+		cl.coin.AddComponent<CameraVisibleOrNot>(); // first: ManageCoin pools the coin when it leaves view
 		cl.coin.AddComponent<ManageCoin>();
-		cl.coin.AddComponent<CameraVisibleOrNot>();
 		cl.PowerArr = new GameObject[5];
 		cl.enemyCarPowerArr = new GameObject[5];
 		string[] powers = { "Magnet", "Boost", "DoubleShoot", "DoubleScore", "Setting" };

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A pooled tank bullet: it flies at the player's car and goes back to tBulletFire.TankBulletList
-/// when it hits the car or leaves view. PlayerHealthManager takes the damage through the tag TankBullet.
+/// A pooled tank bullet: it flies straight on from the turret, which FireTank aimed at the car, so a
+/// lane change dodges it. It goes back to tBulletFire.TankBulletList when it hits the car or leaves view. PlayerHealthManager takes the damage through the tag TankBullet.
 /// </summary>
 public class TankBulletManager : MonoBehaviour {
 
@@ -10,10 +10,10 @@ public class TankBulletManager : MonoBehaviour {
 
 	void Update () 
 	{
-		// 40 units a second straight at the car.
+		// 40 units a second along its own forward.
 		if (!UIScript._isPause)
 		{
-			transform.position = Vector3.MoveTowards(transform.position, CarMove.CarMoveInstance.car.position, Time.deltaTime * 40);
+			transform.Translate(0, 0, Time.deltaTime * 40);
 		}
 	}
 

@@ -15,7 +15,8 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-	const int Port = 18931;
+	// A port of this test run's own, so no other run's server is met.
+	static readonly int Port = FreePort();
 	static Process server;
 	protected readonly string Data = Path.Combine(Path.GetTempPath(), "kids-test-" + Guid.NewGuid().ToString("N"));
 
@@ -67,6 +68,15 @@ public abstract class GameTest : IDisposable
 	}
 
 	static string Root([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
+
+	static int FreePort()
+	{
+		var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
 
 	static bool Listening()
 	{
