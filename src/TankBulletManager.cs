@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A pooled tank bullet: it flies straight on from the turret, which FireTank aimed at the car, so a
-/// lane change dodges it. It goes back to tBulletFire.TankBulletList when it hits the car or leaves view. PlayerHealthManager takes the damage through the tag TankBullet.
+/// lane change dodges it. It goes back to tBulletFire.TankBulletList when it hits the car or leaves
+/// view. PlayerHealthManager takes the damage through the tag TankBullet.
 /// </summary>
 public class TankBulletManager : MonoBehaviour {
 
