@@ -53,9 +53,9 @@ public class Car : MonoBehaviour {
 
     #endregion
 
-    #region Awake, Start & Update
+    #region OnEnable, Start & Update
 
-    private void Awake () {
+    private void OnEnable () {
         CarInstance = this;
     }
 

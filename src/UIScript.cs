@@ -113,9 +113,6 @@ public class UIScript : MonoBehaviour
                 PauseScreen();
                 PRIDALINAdmanager.Instance.LevelScreenWillLoad();
                 PRIDALINAdmanager.Instance.StartInterstitial();
-                // Active power-ups are stopped here and restarted by StartRemainPower after
-                // resuming.
-                Car.CarInstance.StopPowerCoroutine();
                 break;
             case "Press_Playbtn_PauseScreen":
                 PRIDALINAdmanager.Instance.LevelScreenWillClose();
@@ -455,6 +452,9 @@ public class UIScript : MonoBehaviour
         SoundManager.Instance.StopCarSound();
         SoundManager.Instance.StopVocal();
         _isPause = true;
+        // Active power-ups are stopped here and restarted by StartRemainPower after
+        // resuming.
+        Car.CarInstance.StopPowerCoroutine();
         UIcamPos = new Vector3(109, 0, 0);
 		_transUICam.position = new Vector3(109, 0, 0);
         SoundManager.Instance.BackGroundSound();

@@ -108,7 +108,7 @@ public class GameOverTests : PlayTest
 		Assert.True(Car.CarInstance.X2Texture.activeSelf);
 		Assert.Equal(42f, CarMove.carSpeed);
 
-		Do("tap Pausebtn");
+		Do("pause", "resume");
 		Assert.False(Car.CarInstance.X2Texture.activeSelf);
 		Assert.Equal(22f, CarMove.carSpeed);
 		Do("tap Playbtn_PauseScreen", "wait 3.3");

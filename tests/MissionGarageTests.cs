@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class MissionGarageTests : GameTest
+public class MissionGarageTests : PlayTest
 {
 	static readonly Vector3 HomeScreen = new Vector3(100, -11, 0), GarageScreen = new Vector3(109, -11, 0);
 
@@ -107,6 +107,17 @@ public class MissionGarageTests : GameTest
 		Do("tap Garage_HomeScreen", "tap NextCar_GarageScreen");
 		Assert.True(Seen("GarageCar2"));
 		Assert.False(Seen("CarLock"));
+
+		// Car 2 driven, then back to car 1, whose run then pays its coins.
+		Do("tap btnDone_GarageScreen");
+		Home();
+		Do("tap Garage_HomeScreen", "tap prvCar_GarageScreen", "tap btnDone_GarageScreen");
+		Play();
+		Ahead(Pools.CoinList, Pools.UseCoinList, "Coin", 8);
+		Do("wait 0.5", "tap Pausebtn", "tap Quitbtn_PauseScreen");
+		Assert.Same(Player.GetComponent<Car>(), Car.CarInstance);
+		Assert.Equal("1", UI.CoinCollectedtxt.text);
+		Assert.Equal(501, PlayerPrefs.GetInt("playerprefs_Coin"));
 	}
 
 	[Fact]
