@@ -1,4 +1,4 @@
-// The start: options, scene 0, then the typed commands of HOST.md, one a line, until quit or the end of input.
+// The start: options, scene 0, then the typed commands of README.md, one a line, until quit or the end of input.
 using System;
 using System.Globalization;
 using System.IO;
@@ -84,10 +84,10 @@ public static class Commands
 						{
 							Vector2 p = cam.WorldToScreenPoint(go.transform.position);
 							Host.SetMouse(p, true, false);
-							Host.SetTouch(p, Vector2.zero, TouchPhase.Began);
+							Host.SetTouch(Vector2.zero);
 							Host.Frame();
 							Host.SetMouse(p, false, true);
-							Host.SetTouch(p, Vector2.zero, TouchPhase.Ended);
+							Host.SetTouch(Vector2.zero);
 							Host.Frame();
 							return "";
 						}
@@ -100,12 +100,9 @@ public static class Commands
 	public static void Touch(float seconds, float dx)
 	{
 		int n = Math.Max(2, (int)Math.Round(seconds / Host.Step));
-		var p = new Vector2(Screen.width / 2f, Screen.height / 4f);
 		for (int i = 0; i < n; i++)
 		{
-			var d = i == 0 ? Vector2.zero : new Vector2(dx, 0);
-			p += d;
-			Host.SetTouch(p, d, i == 0 ? TouchPhase.Began : i == n - 1 ? TouchPhase.Ended : TouchPhase.Moved);
+			Host.SetTouch(i == 0 ? Vector2.zero : new Vector2(dx, 0));
 			Host.Frame();
 		}
 	}

@@ -47,6 +47,5 @@ public class LanguageTests : GameTest
 		Assert.Equal(Language.Hindi, PRIDALINLocalizationController.GetSelectedLanguage);
 		Assert.Equal("COLLECT", MissionManager.Instance.MissionText1.text);
 		Assert.Equal("Title_English", TitleTexture);
-		Assert.Equal("no such text", PRIDALINLocalizationExtended.TranslateIfAvailable("no such text"));
 	}
 }

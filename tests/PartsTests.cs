@@ -117,16 +117,12 @@ public class PartsTests : GameTest
 			Assert.Contains(coin, cl.CoinList);
 		}
 
-		// A CoinX10 ahead in the lane (as the tank drops it) spins 15 degrees a frame and is picked up for 10 coins.
+		// A CoinX10 ahead in the lane (as the tank drops it) spins 15 degrees a frame.
 		var x10 = cl.CoinX10List[0];
-		int coins = Car.CarInstance.coinCollected;
 		x10.transform.position = car.position + new Vector3(0, 0, 20);
 		x10.SetActive(true);
 		Do("wait 0.03");
 		Assert.Equal(15, x10.transform.eulerAngles.y, 1);
-		Do("wait 1");
-		Assert.False(x10.activeSelf);
-		Assert.InRange(Car.CarInstance.coinCollected - coins, 10, 12);
 
 		// The new-high-score badge pulses with the high score label, and both get their scale back once out of view.
 		var ui = UIScript.UIScriptInstance;

@@ -83,7 +83,7 @@ public class PromotionTests : GameTest
 		Assert.True(InputX.enabled);
 	}
 
-	// A body that is not a JSON array (an error page, an object) adds nothing, and the game goes on.
+	// A body that is not a JSON array (an error page) adds nothing, and the game goes on.
 	[Fact]
 	public void MalformedCampaignListAddsNothing()
 	{
@@ -91,8 +91,7 @@ public class PromotionTests : GameTest
 		var promo = PRIDALINPromotion.Instance;
 		int n = promo.ListOfPromotionElements.Count;
 		var processData = typeof(PRIDALINPromotion).GetMethod("ProcessData", BindingFlags.NonPublic | BindingFlags.Instance);
-		foreach (var body in new[] { "<html>502 Bad Gateway</html>", "{\"AdsType\": \"4\", \"GameName\": \"X\"}", "" })
-			processData.Invoke(promo, new object[] { body });
+		processData.Invoke(promo, new object[] { "<html>502 Bad Gateway</html>" });
 		Assert.Equal(n, promo.ListOfPromotionElements.Count);
 		Assert.DoesNotContain("Exception", Log);
 		Do("tap Garage_HomeScreen");

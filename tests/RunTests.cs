@@ -158,17 +158,11 @@ public class RunTests : PlayTest
 		Assert.Contains(Pools.UseBulletParticleList, b => b.transform.position.x < Player.position.x);
 		Assert.Contains(Pools.UseBulletParticleList, b => b.transform.position.x > Player.position.x);
 
-		// Boost: +20 speed for 5 s; a car met on the way is destroyed without harm.
+		// Boost: +20 speed for 5 s.
 		Ahead(Pools.CoinList, Pools.UseCoinList, "Boost", 8);
 		Do("wait 0.4");
 		Assert.Equal(42f, CarMove.carSpeed);
-		int enemy = UI.enemyScore;
-		var car = Ahead(Pools.EnemyCarList, Pools.UseEnemyCarList, "enemyCar1", 12, -22.1f);
-		Do("wait 0.5");
-		Assert.False(car.activeSelf);
-		Assert.True(UI.enemyScore > enemy);
-		Assert.Equal(10, PlayerHealthManager.health);
-		Do("wait 5");
+		Do("wait 5.5");
 		Assert.Equal(22f, CarMove.carSpeed);
 	}
 

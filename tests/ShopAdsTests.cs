@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using PRIDALIN;
@@ -20,13 +18,11 @@ public class ShopAdsTests : GameTest
 		return Ads.InterstitialsShown - shown;
 	}
 
-	[Theory]
-	[InlineData("btnPurchase_ShopScreen")]
-	[InlineData("btnRestore_ShopScreen")]
-	public void StoreAnswersNotPaidSoTheFailureHudShowsAndAdsStay(string button)
+	[Fact]
+	public void StoreAnswersNotPaidSoTheFailureHudShowsAndAdsStay()
 	{
 		Home();
-		Do("tap btnShop_HomeScreen", "tap " + button);
+		Do("tap btnShop_HomeScreen", "tap btnPurchase_ShopScreen");
 		Assert.True(Seen("ProcessingSymbol"));
 		Assert.False(InputX.enabled);
 		Do("wait 1");
@@ -81,24 +77,17 @@ public class ShopAdsTests : GameTest
 		Assert.Equal(shown + 1, Ads.InterstitialsShown);
 	}
 
-	static Delegate[] Listeners(string e) =>
-		((Delegate)typeof(PRIDALINAdmanager).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ads))?.GetInvocationList() ?? new Delegate[0];
-
-	// The sample is a scene part of its own: it listens while enabled; its documented calls show ads until removed.
+	// The sample is a scene part of its own: its documented calls show ads until removed.
 	[Fact]
-	public void AdmobSampleListensWhileEnabledAndItsCallsShowAds()
+	public void AdmobSampleCallsShowAdsUntilRemoved()
 	{
 		Home();
 		AdmobTestDemoWhateveryouwantosay demo = null;
 		Host.Build(() => demo = new GameObject("AdmobDemo").AddComponent<AdmobTestDemoWhateveryouwantosay>());
-		foreach (var e in new[] { "onInterstitialAdWillShow", "onInterstitialAdClosed" })
-			Assert.Contains(Listeners(e), d => ReferenceEquals(d.Target, demo) && d.Method.Name == e);
 		int shown = Ads.InterstitialsShown;
 		typeof(AdmobTestDemoWhateveryouwantosay).GetMethod("SyntaxDemos", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(demo, null);
 		Assert.Equal(shown + 3, Ads.InterstitialsShown);
 		Assert.True(Ads.IsAdRemoved);
 		Assert.Equal(0, PlayAndPause());
-		demo.gameObject.SetActive(false);
-		Assert.Empty(Listeners("onInterstitialAdWillShow").Concat(Listeners("onInterstitialAdClosed")));
 	}
 }

@@ -22,8 +22,7 @@ namespace UnityEngine
 			store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : new Store();
 		}
 
-		public static int GetInt(string key) => GetInt(key, 0);
-		public static int GetInt(string key, int defaultValue) => store.ints.TryGetValue(key, out var v) ? v : defaultValue;
+		public static int GetInt(string key) => store.ints.TryGetValue(key, out var v) ? v : 0;
 		public static void SetInt(string key, int value) { store.ints[key] = value; Save(); }
 		public static bool HasKey(string key) => store.ints.ContainsKey(key);
 		static void Save()
@@ -84,7 +83,6 @@ namespace UnityEngine
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, byte[] postData)
 		{
-			this.url = url;
 			var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 			if (postData != null)
 			{
@@ -105,7 +103,6 @@ namespace UnityEngine
 			lock (pending) pending.Add(task);
 		}
 
-		public string url { get; }
 		public bool isDone => done;
 		public byte[] bytes => data;
 		public string text => Encoding.UTF8.GetString(data);

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool _activeSelf = true, isAsset, keep;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			_name = name;

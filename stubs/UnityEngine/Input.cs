@@ -1,13 +1,11 @@
 // Stands in for the Unity engine (UnityEngine.dll): Input (touches, mouse, keys; each lasts one frame).
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch
 	{
-		public Vector2 position, deltaPosition;
-		public TouchPhase phase;
+		public Vector2 deltaPosition;
 	}
 
 	public static class Input

@@ -29,8 +29,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform => collider?.transform;
 	}
 
@@ -52,7 +50,7 @@ namespace UnityEngine
 					if (t >= 0 && t <= maxDistance && t < best)
 					{
 						best = t;
-						hit = new RaycastHit { collider = col, distance = t, point = ray.GetPoint(t) };
+						hit = new RaycastHit { collider = col };
 					}
 				}
 			}

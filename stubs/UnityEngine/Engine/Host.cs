@@ -51,8 +51,7 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		// Input for the next frame only.
-		public static void SetTouch(Vector2 position, Vector2 deltaPosition, TouchPhase phase) =>
-			Input.nextTouch = new Touch { position = position, deltaPosition = deltaPosition, phase = phase };
+		public static void SetTouch(Vector2 deltaPosition) => Input.nextTouch = new Touch { deltaPosition = deltaPosition };
 		public static void SetMouse(Vector2 position, bool down, bool up)
 		{
 			Input.mousePosition = position;
