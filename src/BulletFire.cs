@@ -28,9 +28,11 @@ public class BulletFire : MonoBehaviour {
 	}
 	
 	void ActiveFalse(){
-		// While paused the timer expires without returning the bullet, and it is not rescheduled.
-		if (UIScript._isPause)
-						return;
+		// While paused the bullet is kept, and the timer is retried until play resumes.
+		if (UIScript._isPause) {
+			Invoke("ActiveFalse", 0.1f);
+			return;
+		}
 		// The Contains check stops a bullet being added twice when a hit and the timer both fire.
 		if (!c.BulletList.Contains (gameObject)) {
 				gameObject.SetActive (false);
@@ -39,7 +41,7 @@ public class BulletFire : MonoBehaviour {
 		}
 	}
 
-	void OnDesable(){
+	void OnDisable(){
 
 		CancelInvoke ();
 	}

@@ -41,9 +41,11 @@ public class BulletParticleManager : MonoBehaviour {
 	}
 	
 	void ActiveFalse(){
-		// A timer that expires during pause is dropped, leaving the particle active.
-		if (UIScript._isPause)
+		// A timer that expires during pause is retried until play resumes.
+		if (UIScript._isPause) {
+			Invoke("ActiveFalse", 0.1f);
 			return;
+		}
 		// The Contains check prevents a double return when both the hit and the timer fire.
 		if (!CreateList.Instance.BulletParticleList.Contains (GetComponent<ParticleSystem>())) {
 			GetComponent<ParticleSystem>().gameObject.SetActive (false);
@@ -52,7 +54,7 @@ public class BulletParticleManager : MonoBehaviour {
 		}
 	}
 	
-	void OnDesable(){
+	void OnDisable(){
 		
 		CancelInvoke ();
 	}

@@ -73,9 +73,9 @@ public class Car : MonoBehaviour {
             TotalScore = DistanceTravel + UIScript.UIScriptInstance.enemyScore;
             scoreDisplay.text = string.Empty + TotalScore;
 
-            // A marker appears only on a frame where the distance equals the next threshold
-            // exactly. The threshold then moves up by 1000.
-            if ( DistanceTravel == distCount ) {
+            // A marker appears on the first frame where the distance reaches the next threshold.
+            // The threshold then moves up by 1000.
+            if ( DistanceTravel >= distCount ) {
                 DistaceDisplay.transform.position = new Vector3 (
                     -7.6f, _transCar.position.y, _transCar.position.z + 15 );
                 DistaceDisplay.text = DistanceTravel + " m";
@@ -111,7 +111,9 @@ public class Car : MonoBehaviour {
 
             _isMangnetActivate = true;
             _isMegnateTrigger  = true;
-            // Started by name so StopPowerCoroutine can stop it with StopCoroutine(string).
+            // Started by name so StopPowerCoroutine can stop it with StopCoroutine(string). A
+            // running one is stopped first, so a second pickup restarts the 5 seconds.
+            StopCoroutine ( "MagnetPowerCoroutine" );
             StartCoroutine ( "MagnetPowerCoroutine" );
         }
 
@@ -133,6 +135,7 @@ public class Car : MonoBehaviour {
         if ( cldr.gameObject.CompareTag ( "DoubleShoot" ) ) {
             SoundManager.Instance.Play_SFX ( SoundManager.Instance.clip_Coin );
             _isDoubleShootTrigger = true;
+            StopCoroutine ( "DoubleShootPowerCoroutine" );
             StartCoroutine ( "DoubleShootPowerCoroutine" );
         }
 
@@ -144,6 +147,7 @@ public class Car : MonoBehaviour {
             }
 
             _isDoublrScoreTrigger = true;
+            StopCoroutine ( "DoubleScorePowerCoroutine" );
             StartCoroutine ( "DoubleScorePowerCoroutine" );
         }
 

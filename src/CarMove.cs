@@ -247,7 +247,7 @@ public class CarMove : MonoBehaviour {
 		float temp1 = track1 - carPosTemp;
 		float temp2 = track2 - carPosTemp;
 
-		if(temp1 < temp2)
+		if(Mathf.Abs(temp1) < Mathf.Abs(temp2))
 		{
 			track = track1;
 		}
@@ -349,7 +349,7 @@ public class CarMove : MonoBehaviour {
 			float temp1 = track1 - carPosTemp;
 			float temp2 = track2 - carPosTemp;
 
-			if (temp1 < temp2) {
+			if (Mathf.Abs(temp1) < Mathf.Abs(temp2)) {
 				track = track1;
 			} else {
 				track = track2;

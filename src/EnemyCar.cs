@@ -140,8 +140,8 @@ public class EnemyCar : MonoBehaviour {
 			} 
 
 			// Boost destroys any car within 15 units ahead; the differences are signed, so cars
-			// behind or to the left also qualify.
-			if (Car._isBoostActivate) {
+			// behind or to the left also qualify. A car that went back to the pool above is skipped.
+			if (Car._isBoostActivate && gameObject.activeSelf) {
 				if (_transEnemyCar.position.z - car.position.z<15f) {
 					if (_transEnemyCar.position.x - car.position.x<15f) {
 						ManageEnemyHealthAndEnemyScore ();
@@ -415,7 +415,8 @@ public class EnemyCar : MonoBehaviour {
 		for(i=0;i<num;i++)
 		{
 			reseteCar=eCar.UseEnemyCarList[0];
-			cnt=0;
+			reseteCar.GetComponent<EnemyCar>().cnt=0;
+			reseteCar.GetComponent<EnemyCar>().StartCoroutine ("getHealthScale");
 			eCar.EnemyCarList.Add(reseteCar);
 			reseteCar.SetActive(false);
 			eCar.UseEnemyCarList.Remove(reseteCar);
@@ -437,7 +438,8 @@ public class EnemyCar : MonoBehaviour {
 		for(i=0;i<num;i++)
 		{
 			reseteCar=eCar.UseEnemyCarList[0];
-			cnt=0;
+			reseteCar.GetComponent<EnemyCar>().cnt=0;
+			reseteCar.GetComponent<EnemyCar>().StartCoroutine ("getHealthScale");
 			ParticleManager.Instance.EnemyCarFireParticle(reseteCar.transform.position);
 			eCar.EnemyCarList.Add(reseteCar);
 			reseteCar.SetActive(false);

@@ -31,10 +31,9 @@ public class ManageCoin : MonoBehaviour {
 
 			_transCoin.Rotate(0f, 10f, 0f);
 			if (Car._isMangnetActivate) {
-				// The checks are signed, so coins behind or to the left of the player are pulled
-				// from any distance.
-				if (_transCoin.position.x - car.position.x < 15f) {
-					if (_transCoin.position.z - car.position.z < 15f) {
+				// Only coins within 15 units on both axes, on either side, are pulled.
+				if (Mathf.Abs (_transCoin.position.x - car.position.x) < 15f) {
+					if (Mathf.Abs (_transCoin.position.z - car.position.z) < 15f) {
 						_transCoin.position = Vector3.MoveTowards (_transCoin.position, car.transform.position, 1f);
 					}			
 				}

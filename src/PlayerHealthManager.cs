@@ -33,13 +33,13 @@ public class PlayerHealthManager : MonoBehaviour {
 		if(cldr.gameObject.tag == "Setting")
 		{
 			SoundManager.Instance.Play_SFX(SoundManager.Instance.clip_Coin);
-			// A pickup at 9 raises armour to 11, because the cap is checked before adding 2.
+			// Armour is capped at 10.
 			if(health < 10)
 			{
-				health += 2;
-				// The bar grows 0.4 per 2 points; full armour of 10 matches a bar width of 2,
-				// which is what ResetPlayerHealth sets.
-				PlayerHealth.transform.localScale += new Vector3(0.4f, 0, 0);
+				health = Mathf.Min(health + 2, 10);
+				// The bar is 0.2 per point; full armour of 10 matches a bar width of 2, which is
+				// what ResetPlayerHealth sets.
+				PlayerHealth.transform.localScale = new Vector3(0.2f * health, PlayerHealth.transform.localScale.y, PlayerHealth.transform.localScale.z);
 			}
 		}
 		// ********** Collide with ENEMY CAR **********
@@ -89,9 +89,8 @@ public class PlayerHealthManager : MonoBehaviour {
 		{
 			StartCoroutine("RedShade");
 			health -= 5;
-			// Minus 5 armour maps to minus 1 on the bar, at the same 0.2 per point. It is not
-			// clamped, so the width can go negative.
-			PlayerHealth.transform.localScale -= new Vector3(1, 0, 0);
+			// Minus 5 armour maps to minus 1 on the bar, at the same 0.2 per point, down to 0.
+			PlayerHealth.transform.localScale = new Vector3(Mathf.Max(0, PlayerHealth.transform.localScale.x - 1), PlayerHealth.transform.localScale.y, PlayerHealth.transform.localScale.z);
 		}
 		// ********** Player Dies **********
 		if(health <= 0)

@@ -70,11 +70,13 @@ public class Power : MonoBehaviour {
 	}
 	public void ResetPower()
 	{
-		// Reads the count first and always hides index 0. The entry is not removed, so the same
-		// object is deactivated each time.
+		// Reads the count first and always takes index 0, because each pass moves that entry back
+		// to the free pool.
 		for (int i=powerManage.UsePowerList.Count, j = 0; j<i; j++)
 		{
 			powerManage.UsePowerList[0].SetActive(false);
+			powerManage.PowerList.Add(powerManage.UsePowerList[0]);
+			powerManage.UsePowerList.RemoveAt(0);
 		}
 	}
 }

@@ -24,6 +24,9 @@ public class RocketFire : MonoBehaviour {
 	{
 		if (!UIScript._isPause)
 		{
+			// Flames paused with the game play again once it resumes.
+			if (RocketFireParticle.isPaused)
+				RocketFireParticle.Play();
 			// Moves a fixed 0.3 units per frame toward the player, regardless of frame time.
 			_transRocket.position += new Vector3 (0, 0, -0.3f);
 			// A rocket more than 10 units behind the car counts as dodged. On mission 4 it adds to

@@ -68,8 +68,10 @@ public class TankManage : MonoBehaviour {
 	{
 
 		StartCoroutine("active");
-		// Fires every 2 s, starting 2.5 s after the tank comes on screen. Each call takes a pooled
-		// bullet, which its TankBulletManager returns.
+		// Fires every 2 s, starting 2.5 s after the tank comes on screen; a schedule from an earlier
+		// sighting is cancelled first. Each call takes a pooled bullet, which its TankBulletManager
+		// returns.
+		CancelInvoke ("FireTank");
 		InvokeRepeating ("FireTank", 2.5f, 2);
 	}
 	

@@ -599,9 +599,7 @@ public class UIScript : MonoBehaviour
             txtTotalCoinGaragescrn.text = "" + totalCoin;
             txtTotalCoinGOscrn.text = "" + totalCoin;
             txtTotalCoinHomescreen.text = "" + totalCoin;
-            // This sets carLock2 while saving Car1Lock; the other purchases set the flag with
-            // their own number.
-            GarageManager.Instantce.carLock2 = 1;
+            GarageManager.Instantce.carLock1 = 1;
             GarageManager.Instantce.CheckCar_Lock_Unlock_From_Prefs();
         }
         else

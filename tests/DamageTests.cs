@@ -59,8 +59,8 @@ public class DamageTests : PlayTest
 		Start();
 		Play();
 		Assert.Equal(4, MissionManager.Instance.currMission);
-		// Road breaks (every 15 s from 20 s) and volleys (every 17 s from 22 s) start in the car's lane (the one at or
-		// left of it) and go right; a single rocket comes at the car's x.
+		// Road breaks (every 15 s from 20 s) and volleys (every 17 s from 22 s) start in the car's lane (the nearest
+		// one) and go right; a single rocket comes at the car's x.
 		HoldUntil(() => Pools.UseObstacleList.Count > 0, 21);
 		Do("touch 0.05 -20");
 		HoldUntil(() => Pools.RocketIndList.Count < 5, 3);
@@ -90,8 +90,12 @@ public class DamageTests : PlayTest
 	public void SaveMeClearsTheRoadAndTheRunGoesOnAfterThreeTwoOne()
 	{
 		Play(1);
+		int fires = Pools.ObstacleFireParticleList.Count;
 		Crash();
 		Assert.Equal("100", UI.btnPlaySaveMetxt.text);
+		// Two road breaks still ahead: both blow up together.
+		Ahead(Pools.RoadBreakList, Pools.UseObstacleList, "Obstacle", 60, -22);
+		Ahead(Pools.RoadBreakList, Pools.UseObstacleList, "Obstacle", 80, -22);
 		Do("tap Playbtn_SaveMeScreen");
 		Assert.Equal("1400", UI.txtTotalCoinHomescreen.text);
 		Assert.Equal(1400, PlayerPrefs.GetInt("playerprefs_Coin"));
@@ -107,6 +111,7 @@ public class DamageTests : PlayTest
 		Assert.Equal(z, Player.position.z);
 		Do("wait 0.5");
 		Assert.True(Player.position.z > z);
+		Assert.Equal(fires, Pools.ObstacleFireParticleList.Distinct().Count());
 	}
 
 	[Fact]

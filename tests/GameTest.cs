@@ -54,6 +54,8 @@ public abstract class GameTest : IDisposable
 	protected static void StartServer()
 	{
 		if (server != null && !server.HasExited) return;
+		// The test's frames block a pool thread while a request is under way; enough threads that the request itself never waits for one.
+		ThreadPool.SetMinThreads(16, 16);
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port);
 		server = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root(), "stubs", "PromotionServer", "server.py") + " " + Port)
 			{ RedirectStandardError = true, RedirectStandardOutput = true });

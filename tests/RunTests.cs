@@ -88,6 +88,12 @@ public class RunTests : PlayTest
 		Rig.transform.position = new Vector3(0, 0, 495);
 		Do("wait 1.1");
 		Assert.Equal(24.5f, CarMove.carSpeed);
+
+		// A frame that jumps past 1000 m still shows the distance marker.
+		Rig.transform.position += new Vector3(0, 0, 2010);
+		Do("wait 0.1");
+		Assert.True(Car.DistanceTravel > 1000);
+		Assert.True(Car.CarInstance.DistaceDisplay.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -162,8 +168,30 @@ public class RunTests : PlayTest
 		Ahead(Pools.CoinList, Pools.UseCoinList, "Boost", 8);
 		Do("wait 0.4");
 		Assert.Equal(42f, CarMove.carSpeed);
-		Do("wait 5.5");
+		// A car falling behind under boost goes back to the pool once, with one car in its place.
+		int used = Pools.UseEnemyCarList.Count;
+		Ahead(Pools.EnemyCarList, Pools.UseEnemyCarList, "enemyCar1", -12, -22.1f);
+		Do("wait 0.2");
+		Assert.Equal(used + 1, Pools.UseEnemyCarList.Count);
+		Assert.Equal(Pools.EnemyCarList.Count, Pools.EnemyCarList.Distinct().Count());
+		Do("wait 5.3");
 		Assert.Equal(22f, CarMove.carSpeed);
+	}
+
+	[Fact]
+	public void APowerUpPickedUpAgainLastsFiveSecondsFromTheSecondPickup()
+	{
+		Play();
+		string[] tags = { "Magnet", "DoubleShoot", "DoubleScore" };
+		Func<bool> on = () => Car._isMangnetActivate && Car._isDoubleShootActivate && Car._isDoubleScoreActivate;
+		foreach (var tag in tags) Ahead(Pools.CoinList, Pools.UseCoinList, tag, 8);
+		Do("wait 2");
+		Assert.True(on());
+		foreach (var tag in tags) Ahead(Pools.CoinList, Pools.UseCoinList, tag, 8);
+		Do("wait 3.5");
+		Assert.True(on());
+		Do("wait 2.5");
+		Assert.False(Car._isMangnetActivate || Car._isDoubleShootActivate || Car._isDoubleScoreActivate);
 	}
 
 	[Fact]

@@ -142,11 +142,12 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		[NonSerialized] bool playing;
+		[NonSerialized] bool playing, paused;
 		public bool isPlaying => playing;
-		public void Play() => playing = true;
-		public void Stop() => playing = false;
-		public void Pause() => playing = false;
+		public bool isPaused => paused;
+		public void Play() { playing = true; paused = false; }
+		public void Stop() { playing = paused = false; }
+		public void Pause() { paused |= playing; playing = false; }
 	}
 
 	public sealed class Camera : Behaviour
