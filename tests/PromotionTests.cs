@@ -76,6 +76,7 @@ public class PromotionTests : GameTest
 		promo.ShowListAlert();
 		Do("wait 0.2");
 		Assert.Equal(new[] { "Boat Race", "Train Driver" }, Titles);
+		Assert.Equal(2, promo.ListOfPromotionElements.Count(e => e.AdsType == "4" && e.ImageLogo_Texture != null));
 		Do("tap MorePop_Action_IconElements$" + Market + "train");
 		Assert.Equal(Market + "train", Host.OpenedUrls.Last());
 		Do("tap PRIDALINListAlert_CloseButton");

@@ -148,6 +148,8 @@ namespace PRIDALIN
 		{
 			//Ignore input until process complete.
 			InputX.enabled = false;
+			// A hide still pending from an earlier result must not hide this one.
+			CancelInvoke("DistroyingMethod");
 			// Input stays off until DistroyingMethod runs, and only the two hide methods schedule
 			// it. Every show must be followed by a hide.
 			gameObject.SetActive(true);
@@ -174,7 +176,7 @@ namespace PRIDALIN
 			MessageOfHud.text = PRIDALINLocalizationExtended.TranslateIfAvailable(MessageToShow_OnProcessComplete);
 			
 			// The hide is scheduled by method name, so renaming DistroyingMethod stops it
-			// silently. A show within these 2 seconds does not cancel it.
+			// silently. A show within these 2 seconds cancels it.
 			Invoke("DistroyingMethod", 2.0f);
 		}
 		

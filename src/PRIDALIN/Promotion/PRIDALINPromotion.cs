@@ -231,7 +231,7 @@ namespace PRIDALIN.Promotion
 				}
 			}
 
-			PRIDALINHttpClient client = new PRIDALINHttpClient(element.Url);
+			PRIDALINHttpClient client = new PRIDALINHttpClient(element.ImageLogoURL);
 			client.GetResponse(delegate (WWW www, bool success) {
 				if (success) {
 					if (www.bytes.Length > 10) {

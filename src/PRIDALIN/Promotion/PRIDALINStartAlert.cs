@@ -124,7 +124,7 @@ namespace PRIDALIN.Promotion
         }
 
         /// <summary>
-        /// Runs once. Later calls return at once, so a new AssignedElement is not applied.
+        /// Runs once, to its end. Later calls return at once, so a new AssignedElement is not applied.
         /// </summary>
         public void SetUp()
         {
@@ -132,11 +132,10 @@ namespace PRIDALIN.Promotion
             {
                 return;
             }
-            isSetup = true;
             Title.text = AssignedElement.GameName;
             // ButtonText must be two comma-separated "label_flag" entries, e.g. "Later_0,Get_1"
-            // gives No "Later" and Yes "Get". Fewer parts throw to Show's catch after isSetup is
-            // already set.
+            // gives No "Later" and Yes "Get". Fewer parts throw to Show's catch before isSetup is
+            // set, so the next call tries again.
             string[] ButtonNames = AssignedElement.ButtonText.Split(',');
             string[] NoInfo = ButtonNames[0].Split('_');
             string[] YesInfo = ButtonNames[1].Split('_');
@@ -193,6 +192,7 @@ namespace PRIDALIN.Promotion
                 ButtonRenderer.sharedMaterial.color = new Color(0, 0, 1, 1);
                 MainBGRenderer.sharedMaterial.color = new Color(0.8627451f, 1, 1, 1);
             }
+            isSetup = true;
         }
 
         /// <summary>
