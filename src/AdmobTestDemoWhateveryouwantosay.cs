@@ -51,7 +51,7 @@ public class AdmobTestDemoWhateveryouwantosay : MonoBehaviour {
 		PRIDALIN.Ads.PRIDALINAdmanager.Instance.StartInterstitial();
  
 //REMOVE ADS DOC 1 : Before showing ad , run this code to check if the ad was removed or not by user previously.
-		bool gg = PRIDALIN.Ads.PRIDALINAdmanager.Instance.IsAdRemoved;
+		bool isAdRemoved = PRIDALIN.Ads.PRIDALINAdmanager.Instance.IsAdRemoved;
  
 //REMOVE ADS DOC 2 : After user purchase removing ad , do this somewhere, for example after purchasing or restored !
 		PRIDALIN.Ads.PRIDALINAdmanager.Instance.SetAdIsRemoved();

@@ -420,13 +420,13 @@ public class CarMove : MonoBehaviour {
 	public void ChangePlayerCar()
 	{
 		// CarNO indexes four parallel arrays, which must share length and order.
-		int rnd = GarageManager.Instantce.CarNO;
+		int carNo = GarageManager.Instantce.CarNO;
 
-		car = CarArr [rnd];
+		car = CarArr [carNo];
 		car.gameObject.SetActive (true);
-		emptyBullet = emptyBulletArr[rnd];
-		emptyBulletLeft = emptyBulletLeftArr[rnd];
-		emptyBulletRight = emptyBulletRightArr[rnd];
+		emptyBullet = emptyBulletArr[carNo];
+		emptyBulletLeft = emptyBulletLeftArr[carNo];
+		emptyBulletRight = emptyBulletRightArr[carNo];
 	}
 
 	public void ResetCarMove () {

@@ -30,7 +30,7 @@ public class EnemyCar : MonoBehaviour {
 
 	public GameObject eCarHealth;
 	GameObject newEnemyCar;
-	GameObject new1;
+	GameObject replacementCar;
 	Transform _transEnemyCar;
 	GameObject currCoin;
 	GameObject curPower;
@@ -353,12 +353,12 @@ public class EnemyCar : MonoBehaviour {
 		if (!_isTankActivate) 
 		{
 			rnd = Random.Range(0,eCar.EnemyCarList.Count);
-			new1=eCar.EnemyCarList[rnd];
-			new1.transform.position = new Vector3(_transEnemyCar.position.x, _transEnemyCar.position.y, 
+			replacementCar=eCar.EnemyCarList[rnd];
+			replacementCar.transform.position = new Vector3(_transEnemyCar.position.x, _transEnemyCar.position.y, 
 			                                              car.transform.position.z + 70f);
-			new1.SetActive(true);
-			eCar.UseEnemyCarList.Add(new1);
-			eCar.EnemyCarList.Remove(new1);
+			replacementCar.SetActive(true);
+			eCar.UseEnemyCarList.Add(replacementCar);
+			eCar.EnemyCarList.Remove(replacementCar);
 
 		}
 	}

@@ -10,14 +10,14 @@ public class NewHighscore : MonoBehaviour
     public Transform _HighScore;
     private Transform _transNew;
     private bool flag;
-    private Vector3 highscorePos;
-    private Vector3 newPos;
+    private Vector3 highscoreScale;
+    private Vector3 newScale;
 
     /// <summary>
     /// Shrinks both objects over ten 0.05 s steps (about half a second), then hands off to the
     /// growing half; the two coroutines call each other in an endless loop.
     /// </summary>
-    private IEnumerator ScaleSize()
+    private IEnumerator ScaleSizeDown()
     {
         for (int i = 0; i < 10; i++)
         {
@@ -25,10 +25,10 @@ public class NewHighscore : MonoBehaviour
             this._HighScore.localScale = new Vector3(this._HighScore.localScale.x - 3E-05f, this._HighScore.localScale.y - 3E-05f, this._HighScore.localScale.z);
             yield return new WaitForSeconds(0.05f);
         }
-        base.StartCoroutine("ScaleSizeDecrease");
+        base.StartCoroutine("ScaleSizeUp");
     }
 
-    private IEnumerator ScaleSizeDecrease()
+    private IEnumerator ScaleSizeUp()
     {
         for (int i = 0; i < 10; i++)
         {
@@ -36,7 +36,7 @@ public class NewHighscore : MonoBehaviour
             this._HighScore.localScale = new Vector3(this._HighScore.localScale.x + 3E-05f, this._HighScore.localScale.y + 3E-05f, this._HighScore.localScale.z);
             yield return new WaitForSeconds(0.05f);
         }
-        base.StartCoroutine("ScaleSize");
+        base.StartCoroutine("ScaleSizeDown");
     }
 
     private void Start()
@@ -44,13 +44,13 @@ public class NewHighscore : MonoBehaviour
         this._transNew = base.transform;
         // Scales are stored at Start so OnBecameInvisible can undo any drift left by a
         // half-finished pulse.
-        this.newPos = this._transNew.localScale;
-        this.highscorePos = this._HighScore.localScale;
+        this.newScale = this._transNew.localScale;
+        this.highscoreScale = this._HighScore.localScale;
     }
 
     private void OnBecameVisible()
     {
-        base.StartCoroutine("ScaleSize");
+        base.StartCoroutine("ScaleSizeDown");
     }
 
     /// <summary>
@@ -58,9 +58,9 @@ public class NewHighscore : MonoBehaviour
     /// </summary>
     private void OnBecameInvisible()
     {
-        base.StopCoroutine("ScaleSizeDecrease");
-        base.StopCoroutine("ScaleSize");
-        this._transNew.localScale = this.newPos;
-        this._HighScore.localScale = this.highscorePos;
+        base.StopCoroutine("ScaleSizeUp");
+        base.StopCoroutine("ScaleSizeDown");
+        this._transNew.localScale = this.newScale;
+        this._HighScore.localScale = this.highscoreScale;
     }
 }

@@ -7,10 +7,10 @@ public class RepositionBottomLeft : MonoBehaviour {
 	void Start () 
 	{
 		// The 0.1 s delay gives the camera time to be set up before its viewport is read.
-		Invoke ("ABC", 0.1f);
+		Invoke ("Reposition", 0.1f);
 	}
 
-	void ABC()
+	void Reposition()
 	{
 		// Pins the object to the bottom-left screen corner, 9 units in front of the camera.
 		transform.position = cam.ViewportToWorldPoint (new Vector3 (0, 0, 9f));

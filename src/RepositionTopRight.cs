@@ -6,10 +6,10 @@ public class RepositionTopRight : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		Invoke ("ABC", 0.1f);
+		Invoke ("Reposition", 0.1f);
 	}
 
-	void ABC()
+	void Reposition()
 	{
 		// Pins the object to the top-right screen corner, 9 units in front of the camera.
 		transform.position = cam.ViewportToWorldPoint (new Vector3 (1, 1, 9f));

@@ -72,18 +72,18 @@ namespace PRIDALIN
 					{
 						// Resources.Load gives null when "PRIDALIN_HUD" is missing, and Instantiate
 						// then throws.
-						GameObject TColliderCameraPrefab = (GameObject)Instantiate(Resources.Load("PRIDALIN_HUD") as GameObject);
-						PRIDALINHandling.MakeChildOfPRIDALIN(TColliderCameraPrefab.transform);
-						TColliderCameraPrefab.AddComponent<ScaleForPortrait>();
+						GameObject hudObject = (GameObject)Instantiate(Resources.Load("PRIDALIN_HUD") as GameObject);
+						PRIDALINHandling.MakeChildOfPRIDALIN(hudObject.transform);
+						hudObject.AddComponent<ScaleForPortrait>();
 						
-						instance = TColliderCameraPrefab.GetComponent<AISHUD>();
+						instance = hudObject.GetComponent<AISHUD>();
 						// Only a freshly created HUD is moved off and given resources. One found
 						// in the scene keeps its own position and materials.
 						instance.SetMeFar();
 						instance.LoadResources(instance);
 						
 						// Keeps the HUD, and so the cached instance, alive across scene loads.
-						DontDestroyOnLoad(TColliderCameraPrefab);
+						DontDestroyOnLoad(hudObject);
 					}
 				}
 				return instance;
