@@ -220,8 +220,7 @@ public class EnemyCar : MonoBehaviour {
 		}
 		else if(cldr.gameObject.CompareTag ("Obstacle")) 
 		{
-			Vector3 v3=_transEnemyCar.position;
-			ParticleManager.Instance.EnemyCarFireParticle(v3);
+			ParticleManager.Instance.EnemyCarFireParticle(_transEnemyCar.position);
 			ReplaceEnemyCar(); 
 
 		}

@@ -191,12 +191,12 @@ public class MissionManager : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        PRIDALINLocalizationController.Instance.languageChanged -= new PRIDALINLocalizationController.LanguageChanged(this.MissionGenerator);
+        PRIDALINLocalizationController.Instance.languageChanged -= this.MissionGenerator;
     }
 
     private void OnEnable()
     {
-        PRIDALINLocalizationController.Instance.languageChanged += new PRIDALINLocalizationController.LanguageChanged(this.MissionGenerator);
+        PRIDALINLocalizationController.Instance.languageChanged += this.MissionGenerator;
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ public class MissionManager : MonoBehaviour
             PlayerPrefs.SetInt("playerprefs_Mission3_AvoidObstacle", 10);
             PlayerPrefs.SetInt("playerprefs_Mission4_AvoidRocket", 10);
             // Distance target starts at 2000 and grows additively, unlike the doubling targets.
-            PlayerPrefs.SetInt("playerprefs_Mission5_DistTravel", 0x7d0);
+            PlayerPrefs.SetInt("playerprefs_Mission5_DistTravel", 2000);
             PlayerPrefs.SetInt("playerprefs_Mission6_AvoidEnemyCar", 20);
             PlayerPrefs.SetInt("playerprefs_Mission7_CollectBoostPower", 2);
             PlayerPrefs.SetInt("playerprefs_Mission8_CollectMagnatePower", 2);
@@ -378,7 +378,7 @@ public class MissionManager : MonoBehaviour
                 if (this.Mission5_DistTravel == this.totalDistTravel)
                 {
                     // Distance grows by 1000 each win, for example 2000, 3000, 4000.
-                    this.Mission5_DistTravel += 0x3e8;
+                    this.Mission5_DistTravel += 1000;
                     PlayerPrefs.SetInt("playerprefs_Mission5_DistTravel", this.Mission5_DistTravel);
                     this.totalDistTravel = 0;
                     base.StartCoroutine("ShowMissionOverBoard");

@@ -176,8 +176,7 @@ namespace PRIDALIN.Promotion
                         if (www.bytes.Length > 10)
                         {
                             frameTexture = new Texture2D(1, 1, TextureFormat.ARGB32, false);
-                            Texture2D tempTexture = frameTexture;
-                            www.LoadImageIntoTexture(tempTexture);
+                            www.LoadImageIntoTexture(frameTexture);
                         }
                     }
                     www.Dispose();
@@ -193,17 +192,12 @@ namespace PRIDALIN.Promotion
 
         public string GetIOSVersion ()
         {
-            string iOSVersion = "N/A";
-
-            return iOSVersion;
+            return "N/A";
         }
 
         public int GetStoreID ()
         {
-            int storeId = (int)StoreID.IOS;
-			storeId = (int)StoreID.GooglePlay;
-
-            return storeId;
+            return (int)StoreID.GooglePlay;
         }
         #endregion
 
@@ -276,13 +270,9 @@ namespace PRIDALIN.Promotion
 			platform = 0;
 			request.AddData("DeviceType", platform.ToString());
 
-            int storeId = (int)StoreID.IOS;
-            storeId = GetStoreID();
-            request.AddData("StoreID", storeId.ToString());
+            request.AddData("StoreID", GetStoreID().ToString());
 
-            string deviceToken = " ";
-			deviceToken = "token";
-            request.AddData("DeviceToken", deviceToken);
+            request.AddData("DeviceToken", "token");
 
             string finalWebserviceurl = webServiceURL;
             if (PRIDALINAdMobConstants.isPRIDALINStoreInstalled)
@@ -294,15 +284,10 @@ namespace PRIDALIN.Promotion
             client.SendData(request.EncodeToBytes());
 
             client.GetResponse(delegate(WWW www, bool success) {
-                bool isError = false;
                 if (success)
                 {
                     AddDownloadedSize(www.bytes.Length);
                     ProcessData(www.text);
-                }
-                else
-                {
-                    isError = true;
                 }
                    
                 www.Dispose();
@@ -574,10 +559,7 @@ namespace PRIDALIN.Promotion
         #endregion
         public string ProcessLink(string packageID)
         {
-            string _deepLinkUrlString = string.Empty;           
-                _deepLinkUrlString = packageID;
-
-            return _deepLinkUrlString;
+            return packageID;
         }
     }
 }

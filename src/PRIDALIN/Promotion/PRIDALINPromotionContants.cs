@@ -11,9 +11,7 @@ namespace PRIDALIN.Promotion {
 		public static string bundleID {
 			get {
 				if (_bundleID == null) {
-					string _s = "Bundle";
-
-					TextAsset _txt = (TextAsset)Resources.Load<TextAsset>(_s);
+					TextAsset _txt = Resources.Load<TextAsset>("Bundle");
 					if(_txt == null){
 						return "lol";
 					}
@@ -28,8 +26,7 @@ namespace PRIDALIN.Promotion {
 
 		public static string SharingLink {
 			get {
-				string b = bundleID;
-				return "market://details?id=" + b;
+				return "market://details?id=" + bundleID;
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public class PopupIconElements {
 
 		_s = this.GameTitle.text;
 		// Keeps three lines, so "a\nb\nc\nd" becomes "a\nb\nc...".
-		if (_s.Split(System.Convert.ToChar("\n")).Length > 3) {
+		if (_s.Split('\n').Length > 3) {
 			int i, j;
 			i = j = 0;
 			while (j < 3) {
